@@ -148,9 +148,12 @@ namespace AFControlUI
 				if (type>4)
 					type = 4;
 				int af = Convert.ToInt32(sampler.GetAttribute("AF"));
-				// Items[ID] cannot go out of range because ID is clamped to 0..15 above, but AF is
-				// stored unclamped, so a value outside 1..256 reaches the spinner when the stage
-				// is selected.
+				// Items[ID] cannot go out of range because ID is clamped to 0..15 above, and AF is
+				// clamped to the spinner's 1..256 so that selecting the stage can set it.
+				if (af<1)
+					af = 1;
+				if (af>256)
+					af = 256;
 				Stage st = (Stage)comboBoxStages.Items[ID];
 				if (st == null)
 					return;
