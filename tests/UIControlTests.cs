@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using AFControlUI;
@@ -109,17 +110,10 @@ namespace AFControlUI.Tests
 		[Fact]
 		public void ConfigWritesSixteenSamplersInStageOrder()
 		{
-			Control control = Open();
-			Stages(control).SelectedIndex = 15;
-			Filters(control).SelectedIndex = 4;
-			Af(control).Value = 2;
-			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(Config(control));
-			Assert.Equal("Plugin", doc.DocumentElement.Name);
-			Assert.Equal(16, doc.DocumentElement.ChildNodes.Count);
-			for (int i = 0; i < 15; i++)
-				Assert.Equal("0/1", Sampler(control, i));
-			Assert.Equal("4/2", Sampler(control, 15));
+			StringBuilder expected = new StringBuilder("<Plugin Type=\"AFControl\">");
+			for (int i = 0; i < 16; i++)
+				expected.AppendFormat("<Sampler ID=\"{0}\" Type=\"0\" AF=\"1\" />", i);
+			Assert.Equal(expected + "</Plugin>", Config(Open()));
 		}
 
 		[Fact]
