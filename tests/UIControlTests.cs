@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using AFControlUI;
 using DXCTPlugin;
 using Xunit;
 
@@ -72,8 +71,9 @@ namespace AFControlUI.Tests
 			ToolTip toolTip = (ToolTip)typeof(UIControl).GetField("ballonToolTip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
 			foreach (string name in new[] { "comboBoxStages", "comboBoxFilter", "numericUpDownAF" })
 			{
-				Assert.NotNull(resources.GetString(name + ".ToolTip"));
-				Assert.Equal(resources.GetString(name + ".ToolTip"), toolTip.GetToolTip(control.Controls[name]));
+				string text = resources.GetString(name + ".ToolTip");
+				Assert.NotNull(text);
+				Assert.Equal(text, toolTip.GetToolTip(control.Controls[name]));
 			}
 		}
 
