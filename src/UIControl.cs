@@ -200,6 +200,8 @@ namespace AFControlUI
 		{
 			if( disposing )
 			{
+				// The timer is not in components, so it is stopped here.
+				timer.Dispose();
 				if(components != null)
 				{
 					components.Dispose();
@@ -482,7 +484,10 @@ namespace AFControlUI
 		{
 			if (e.Index == -1)
 				return;
-			e.Graphics.DrawString(comboBoxStages.Items[e.Index].ToString(), comboBoxStages.Font, new SolidBrush(comboBoxStages.ForeColor), e.Bounds, comboItemFormat);
+			e.DrawBackground();
+			using (Brush brush = new SolidBrush(e.ForeColor))
+				e.Graphics.DrawString(comboBoxStages.Items[e.Index].ToString(), comboBoxStages.Font, brush, e.Bounds, comboItemFormat);
+			e.DrawFocusRectangle();
 		}
 
 
