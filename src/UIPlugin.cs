@@ -10,7 +10,6 @@ namespace AFControlUI
 		{
 			get
 			{
-				// Typename must match the Type attribute written by GetXmlConfig.
 				return "AF Control";
 			}
 		}
@@ -43,6 +42,7 @@ namespace AFControlUI
 		{
 			get 
 			{
+				// Typename must match the Type attribute written by GetXmlConfig.
 				return "AFControl";
 			}
 		}
