@@ -119,7 +119,7 @@ namespace AFControlUI
 				}			
 				// Pushes the loaded values of the selected stage into the filter box and spinner,
 				// since SelectedIndex did not change and no event fired.
-				comboBox_SelectedIndexChanged(comboBoxStages, EventArgs.Empty);
+				comboBoxStages_SelectedIndexChanged(comboBoxStages, EventArgs.Empty);
 				comboBoxStages.Invalidate();
 			}
 			catch
@@ -344,7 +344,7 @@ namespace AFControlUI
             this.comboBoxStages.TabIndex = ((int)(resources.GetObject("comboBoxStages.TabIndex")));
             this.comboBoxStages.Text = resources.GetString("comboBoxStages.Text");
             this.comboBoxStages.Visible = ((bool)(resources.GetObject("comboBoxStages.Visible")));
-            this.comboBoxStages.SelectedIndexChanged += new System.EventHandler(this.comboBox_SelectedIndexChanged);
+            this.comboBoxStages.SelectedIndexChanged += new System.EventHandler(this.comboBoxStages_SelectedIndexChanged);
             this.comboBoxStages.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.comboBoxStages_DrawItem);
             // 
             // labelStages
@@ -470,7 +470,7 @@ namespace AFControlUI
 
 		}
 
-		private void comboBox_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void comboBoxStages_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			Stage st = (Stage)this.comboBoxStages.SelectedItem;
 			if (st == null)
